@@ -1,0 +1,10 @@
+/// <summary>
+/// Macros related to QCAR.
+/// </summary>
+internal struct QCARMacros
+{
+    /// <summary>
+    ///  Location of QCAR dll on windows.
+    /// </summary>
+    public const string PLATFORM_DLL = "QCARWrapper";
+}
