@@ -46,7 +46,8 @@ public static class Example
 		Make("Sound", 512, 384, false).AddComponent<AudioSource>();
 		Make("SoundBGMummy", 512, 384, false).AddComponent<AudioSource>();
 
-		Transform hit = Prefab("EfxHitMummy", 0).transform;
+		Transform hit = Make("EfxHitMummy", 0, 0, false).transform; // No renderer
+		Engine.Prefab(hit.gameObject);
 		Transform die = Prefab("MummyDie", 0).AddComponent<MummyDie>().transform;
 		Transform shadow = Prefab("Shadow", 15).AddComponent<Shadow>().transform;
 		Hole hole = Prefab("Hole", 0).AddComponent<Hole>();
