@@ -1,5 +1,6 @@
 /** Stand-in for the Unity engine: renderers, animation, sound, sphere colliders, the camera looking straight down and its raycasts **/
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -81,15 +82,7 @@ namespace UnityEngine
 	/** Looks straight down: screen point (x, y) is world (x, 0, y) **/
 	public class Camera : Component
 	{
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject go in Engine.objects)
-					if (go.active && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
-				return null;
-			}
-		}
+		public static Camera main => Engine.objects.Where(go => go.active).Select(go => go.GetComponent<Camera>()).FirstOrDefault(camera => camera != null);
 
 		public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(position.x, transform.position.y, position.y), new Vector3(0, -1, 0));
 	}

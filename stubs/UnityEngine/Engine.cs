@@ -108,12 +108,7 @@ namespace UnityEngine
 				return;
 			}
 			build();
-			foreach (GameObject go in objects.ToList()) Wake(go);
-		}
-
-		internal static void Wake(GameObject go)
-		{
-			foreach (MonoBehaviour script in go.components.OfType<MonoBehaviour>().ToList()) Call(script, "Awake");
+			foreach (GameObject go in objects.ToList()) go.SendMessage("Awake", SendMessageOptions.DontRequireReceiver);
 		}
 
 		/** Calls the named method of the script, private too; one that returns IEnumerator runs as a coroutine. An exception is printed **/

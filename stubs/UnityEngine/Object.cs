@@ -19,7 +19,7 @@ namespace UnityEngine
 			copy.components = source.components.Select(c => c.Clone(copy)).ToList();
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			Engine.Wake(copy);
+			copy.SendMessage("Awake", SendMessageOptions.DontRequireReceiver);
 			return original is GameObject ? copy : copy.components[source.components.IndexOf((Component)original)];
 		}
 
