@@ -139,6 +139,11 @@ public class GameTests
 		Assert.True(body.renderer.material.color.a < 1);
 		Example.Command("wait 3.4");
 		Assert.False(Live(body));
+		GameObject growing = Creature("Mummy", 15);
+		Example.Command("wait 0.2");
+		Tap(growing);
+		Assert.False(Live(growing));
+		Assert.True(Shown("Score : 20"));
 	}
 
 	[Fact]
@@ -217,14 +222,17 @@ public class GameTests
 	[Fact]
 	public void WallRemovesPlainCreaturesAndShadows()
 	{
+		Creature("MummyBoss", 15);
+		Example.Command("wait 1");
+		GameObject[] otherShadow = { Find("Shadow(Clone)") };
 		GameObject mummy = Creature("Mummy", 0);
 		Example.Command("wait 4.5");
 		Assert.False(Live(mummy));
-		Assert.Null(Find("Shadow(Clone)"));
+		Assert.Equal(otherShadow, Engine.objects.Where(o => o.name == "Shadow(Clone)"));
 		GameObject fast = Creature("MummyFast", 0);
 		Example.Command("wait 2.2");
 		Assert.True(Live(fast));
-		Assert.Null(Find("Shadow(Clone)"));
+		Assert.Equal(otherShadow, Engine.objects.Where(o => o.name == "Shadow(Clone)"));
 		Assert.Equal(0, AreaGold.numGold);
 	}
 

@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
 			// Only the first frame of a touch counts, so holding a finger down hits a creature
 			// once.
 			if (touch.phase == iPhoneTouchPhase.Began && Physics.Raycast(ray, out hit)) {
-				Debug.DrawLine(ray.origin, ray.direction*10000);
+				Debug.DrawLine(ray.origin, ray.origin + ray.direction*10000);
 				// The type is chosen by the clone's object name, so renaming a prefab makes its
 				// taps silently do nothing.
 				if(hit.collider.gameObject.name == "Mummy(Clone)") { hit.collider.gameObject.SendMessage("Death","nomal",SendMessageOptions.DontRequireReceiver); }

@@ -89,7 +89,8 @@ public class Mummy : MonoBehaviour
 			Instantiate(prefabMummyDie,new Vector3(this.transform.position.x,this.transform.position.y+0.01f,this.transform.position.z),RandRote);			
 			Instantiate(prefabEfxHitMummy,new Vector3(this.transform.position.x,this.transform.position.y+0.2f,this.transform.position.z),RandRote);
 
-			shadow.SendMessage("Dest",SendMessageOptions.DontRequireReceiver);			
+			// A creature tapped to death while still growing has no shadow yet.
+			if(shadow != null) { shadow.SendMessage("Dest",SendMessageOptions.DontRequireReceiver); }
 			
 			soundEfx.audio.PlayOneShot(sfxDie);
 
@@ -180,6 +181,12 @@ public class Mummy : MonoBehaviour
 				sendDesGold = false;
         	}
         }
+	}
+	
+	/** Function when a wall takes the mummy: its own shadow goes with it **/
+	void DesShadow()
+	{
+		if(shadow != null) { Destroy(shadow.gameObject); }
 	}
 	
 	IEnumerator Des() {

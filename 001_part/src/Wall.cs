@@ -22,10 +22,9 @@ public class Wall : MonoBehaviour
 	{
 		if(other.gameObject.name == "Mummy(Clone)" || other.gameObject.name == "Shadow(Clone)")
 		{
-			/** Disable/Destroy mummy and shadow **/
+			/** Disable/Destroy mummy and its own shadow, or the shadow alone **/
+			other.gameObject.SendMessage("DesShadow",SendMessageOptions.DontRequireReceiver);
 			other.gameObject.active = false;
-			// Find removes whichever shadow comes first, which may belong to another creature.
-			Destroy(GameObject.Find("Shadow(Clone)"));
 			Destroy(other.gameObject);
 		}
 	}

@@ -82,9 +82,9 @@ public class DateDatabase : MonoBehaviour
         }
         else
         {
-            w.Dispose();
             print("Add Data Success");
         }
+        w.Dispose();
     }
 
     private void FormSend()
