@@ -1,9 +1,6 @@
-using System;
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
 
-[Serializable]
 public class Hole : MonoBehaviour
 {
     private Vector3 oldScale;
@@ -41,7 +38,7 @@ public class Hole : MonoBehaviour
     {
         // The integer overload excludes the upper bound, so values run 1 to 14: normal 10/14, fast
         // 3/14, boss 1/14.
-        int ranCreateMummy = UnityEngine.Random.Range(1, 15);
+        int ranCreateMummy = Random.Range(1, 15);
         switch (ranCreateMummy)
         {
             case 1:
