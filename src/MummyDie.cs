@@ -6,7 +6,6 @@ using System.Collections;
 /// </summary>
 public class MummyDie : MonoBehaviour 
 {	
-	private float _alpha;
 	private bool canAlpha = false;
 	
 	IEnumerator Start() {
@@ -23,10 +22,9 @@ public class MummyDie : MonoBehaviour
 			// on frame rate.
 			color.a = color.a - 0.01f;
 			
-			_alpha = color.a;
 			transform.renderer.material.color = color;
 			
-			if(_alpha <= 0)
+			if(color.a <= 0)
 				Destroy(this.gameObject);
 		}
 	}

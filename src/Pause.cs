@@ -22,11 +22,10 @@ public class Pause : MonoBehaviour
 	/// </summary>
 	void PauseDone()
 	{
-		GameObject SBG;
-		SBG = GameObject.Find("SoundBGMummy");
+		GameObject soundBgMummy = GameObject.Find("SoundBGMummy");
 		if(Time.timeScale == 1)
 		{
-			SBG.audio.Stop();
+			soundBgMummy.audio.Stop();
 			Time.timeScale = 0;
 			// Time.timeScale 0 does not stop input, so taps are blocked through
 			// GameManager.canTouch.
@@ -34,7 +33,7 @@ public class Pause : MonoBehaviour
 		}
 		else
 		{
-			SBG.audio.Play();
+			soundBgMummy.audio.Play();
 			Time.timeScale = 1;
 			GameManager.canTouch = true;
 		}
